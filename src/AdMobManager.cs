@@ -73,7 +73,8 @@ AdRequest builder = new AdRequest.Builder().Build();
     }
     
     public void ShowBanner ()
-    {        
+    {
+        bannerView.Show();
     }
 
     public void StopBannerAds()

@@ -15,15 +15,6 @@ public class MissionManager : MonoBehaviour
 	public EnemySpawner[] activeSpawners;
 	public List<GameObject> enemies;
 	public GameObject story;
-	public enum GameLostReason {
-							Default,
-							YouKilled,
-							TargetsNotKilled,
-							TimeOver,
-							NotEnoughHeadShot,
-							YouMissedShot,
-							TargetsEscaped
-							} 
 	[HideInInspector]
 	public float missionTime;
 	[HideInInspector]
@@ -562,6 +553,7 @@ public class MissionManager : MonoBehaviour
 				PlayerPrefs.SetInt("EarnedCoinsInThisMission", 100);
 			}
 			PlayerPrefs.SetInt("didUserWin", 1);
+			PlayerPrefs.SetString("GameoverTag", gameoverTag.ToString());
 			PlayerPrefs.SetString("GameLostReason", ZombieGameData.GameLostReason.Default.ToString());
 			UpdateCoinsCurrencyUI();
 			gameWonImage.gameObject.SetActive(true);
@@ -593,6 +585,7 @@ public class MissionManager : MonoBehaviour
 	
 	void UpdateCoinsCurrencyUI()
 	{
+		coinsCurrencyText.text = PlayerPrefs.GetInt("CoinsCurrency").ToString();
 	}
 	
 	IEnumerator WaitToLoadLevel()

@@ -1,0 +1,213 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MissionTests : GameTest
+{
+    MissionManager Mission => MissionManager.Instance;
+
+    void Kill(int count)
+    {
+        for (int i = 0; i < count; i++) Mission.EnemyGotShot(Mission.enemies.FirstOrDefault(), false);
+    }
+
+    [Fact]
+    public void DefaultMissionIsWonByKillingAllTargetsAndPaysLessOnAReplay()
+    {
+        Scenes.Targets = 10;
+        Scenes.Start(2);
+        Engine.Run(3);
+        Assert.Equal("Target Hunt : 10\nMission Time : 01:30", Text("Objective"));
+        Assert.True(Mission.missionTime < 90);
+        Assert.NotEmpty(Mission.activeSpawners);
+        Assert.NotEmpty(Mission.enemies);
+        Kill(3);
+        Assert.Equal("3/10", Text("Targets"));
+        Kill(7);
+        Assert.Equal(1, PlayerPrefs.GetInt("didUserWin"));
+        Assert.Equal("100", Text("Coins"));
+        Engine.Run(1);
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.EndsWith("Targets Hunted : 10 Target Completed", Text("Stats"));
+
+        Engine.LoadScene(2);
+        Engine.Run(1);
+        Kill(10);
+        Assert.Equal(150, PlayerPrefs.GetInt("CoinsCurrency"));
+        Assert.Equal(50, PlayerPrefs.GetInt("EarnedCoinsInThisMission"));
+    }
+
+    [Fact]
+    public void RunningOutOfTimeWithTargetsLeftLoses()
+    {
+        Scenes.MissionSeconds = 3;
+        Scenes.Start(2);
+        Engine.Run(6);
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal(0, PlayerPrefs.GetInt("didUserWin"));
+        Assert.Equal("TimeOver", PlayerPrefs.GetString("GameLostReason"));
+        Assert.Contains("Lost Reason : Mission time is over", Text("Stats"));
+        Assert.True(Shows("PlayAgainButton"));
+    }
+
+    [Theory]
+    [InlineData(ZombieGameData.GameOverCondition.HeadShot, "Kill", "Default")]
+    [InlineData(ZombieGameData.GameOverCondition.DontLettargetToPass, "TargetEscaped", "TargetsEscaped")]
+    [InlineData(ZombieGameData.GameOverCondition.DontMissShot, "ShotMissed", "YouMissedShot")]
+    public void EachConditionDecidesByItsOwnRule(ZombieGameData.GameOverCondition condition, string what, string reason)
+    {
+        Scenes.Condition = condition;
+        Scenes.Start(2);
+        Engine.Run(1);
+        int limit = what == "Kill" ? Scenes.Targets : what == "TargetEscaped" ? ZombieGameData.maxTargetEscaped : ZombieGameData.maxShotMissed;
+        for (int i = 1; i < limit; i++)
+            if (what == "Kill") Kill(1); else Mission.SendMessage(what);
+        Assert.False(Mission.gameOver);
+        if (what == "Kill") Kill(1); else Mission.SendMessage(what);
+        Assert.True(Mission.gameOver);
+        Assert.Equal(reason, PlayerPrefs.GetString("GameLostReason"));
+    }
+
+    [Fact]
+    public void StoryHoldsThePlayerOnTheFirstMissionsOnly()
+    {
+        Scenes.MissionNum = 0;
+        Scenes.Start(2);
+        Engine.Run(1);
+        Assert.True(Shows("Story"));
+        Assert.False(Find<FPSInputControllerMobile>("Player").enabled);
+        Engine.Run(6);
+        Assert.False(Shows("Story"));
+        Assert.True(Find<FPSInputControllerMobile>("Player").enabled);
+        Assert.Equal("no", PlayerPrefs.GetString("canShowStory"));
+
+        Scenes.MissionNum = 1;
+        Engine.LoadScene(2);
+        Engine.Run(1);
+        Assert.False(Shows("Story"));
+    }
+
+    [Fact]
+    public void PauseResumeAndMainMenuWithOneAdOnTheFirstPause()
+    {
+        Scenes.Start(2);
+        Engine.Run(1);
+        Log();
+        Mission.Onclick_pause();
+        Engine.Frame();
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Shows("PauseScreen"));
+        Assert.False(Find<FPSController>("Player").enabled);
+        Assert.Contains("--!! Show Ads !!--", Log());
+        Engine.Hold(KeyCode.L);
+        Engine.Run(0.1f);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(Shows("PauseScreen"));
+        Assert.True(Find<FPSController>("Player").enabled);
+        Engine.Hold(KeyCode.P);
+        Engine.Run(0.1f);
+        Assert.True(Shows("PauseScreen"));
+        Assert.DoesNotContain("Show Ads", Log());
+        Engine.Hold(KeyCode.M);
+        Engine.Frame();
+        Assert.Equal(0, Application.loadedLevel);
+
+        PlayerPrefs.SetString("RemoveAds", "true");
+        Engine.LoadScene(2);
+        Engine.Run(1);
+        Engine.Hold(KeyCode.P);
+        Engine.Run(0.1f);
+        Assert.Equal(0, Time.timeScale);
+        Assert.DoesNotContain("Show Ads", Log());
+    }
+
+    [Fact]
+    public void HeadShotTakesTripleDamageAndTheKillCounts()
+    {
+        Scenes.Condition = ZombieGameData.GameOverCondition.HeadShot;
+        Scenes.Start(2);
+        Engine.Run(1);
+        var head = Find("Head");
+        var zombie = head.GetComponent<Hit_Head>().RootObject;
+        Scenes.Shoot(head);
+        Assert.Equal(25, zombie.GetComponent<DamageManager>().hp);
+        Assert.Equal("0/3", Text("Targets"));
+        Scenes.Shoot(head);
+        Assert.Equal("1/3", Text("Targets"));
+        Assert.Equal(1, Mission.headShotCount);
+        Assert.True(zombie == null);
+        Assert.DoesNotContain(zombie, Mission.enemies);
+    }
+
+    [Fact]
+    public void SurfaceHitPlaysItsSoundAndHurtsNothing()
+    {
+        Scenes.Start(2);
+        Engine.Run(1);
+        var ragdoll = Find<AS_RagdollReplace>("Ragdoll");
+        Assert.Equal(ragdoll.transform.root.gameObject, ragdoll.LootAtObject);
+        Log();
+        Scenes.Shoot(Find("Wall"));
+        Assert.Contains("Sound concrete", Log());
+        Assert.Equal(100, Find("Head").GetComponent<Hit_Head>().damageManage.hp);
+        Assert.Equal("0/3", Text("Targets"));
+    }
+
+    [Fact]
+    public void PlayerHealthHitHealAndDeath()
+    {
+        Scenes.Start(2);
+        Engine.Run(1);
+        var health = Find<PlayerHealthManager>("Player");
+        Log();
+        health.DecreaseHealth(30);
+        Assert.Equal(0.7f, Find<UnityEngine.UI.Image>("HealthBar").fillAmount, 3);
+        Assert.Contains("Sound heartbeat", Log());
+        Engine.Frame();
+        Assert.True(Shows("BloodOverlay"));
+        Engine.Frame();
+        Assert.False(Shows("BloodOverlay"));
+        health.IncreaseHealth(0.1f);
+        Assert.Equal(80, health.GetCurrentHealth());
+        health.DecreaseHealth(80);
+        Assert.Contains("Animation death", Log());
+        Assert.Equal("YouKilled", PlayerPrefs.GetString("GameLostReason"));
+        Assert.Equal("YouLost", PlayerPrefs.GetString("GameoverTag"));
+    }
+
+    [Fact]
+    public void ZombieMovesUntilItTouchesThePlayer()
+    {
+        Scenes.Start(2);
+        var attacker = Find("Attacker");
+        Engine.Run(1);
+        Assert.Equal(-30, attacker.transform.position.z, 1);
+        Assert.Equal(2, attacker.transform.position.y, 1);
+        attacker.SendMessage("OnTriggerEnter", Find<Collider>("Wall"));
+        Engine.Frame();
+        Assert.True(attacker.activeSelf);
+        attacker.SendMessage("OnTriggerEnter", Find<Collider>("Player"));
+        Assert.False(attacker.activeSelf);
+        Assert.True(Shows("BloodOverlay"));
+    }
+
+    [Fact]
+    public void ZoomShowsTheSliderAndTheSliderSetsTheZoomIndex()
+    {
+        Scenes.Start(2);
+        Engine.Run(1);
+        Assert.False(Shows("ZoomSlider"));
+        var gun = Find<Gun>("Gun");
+        Log();
+        gun.Zoom();
+        Engine.Run(0.1f);
+        Assert.True(Shows("ZoomSlider") && Shows("Crosshair"));
+        Assert.Single(Log().Split('\n'), l => l.StartsWith("Sound zoom"));
+        Find<UnityEngine.UI.Slider>("ZoomSlider").value = 2.7f;
+        Find("Player").SendMessage("DoZoom");
+        Assert.Equal(2, gun.IndexZoom);
+        gun.Zoom();
+        Engine.Frame();
+        Assert.False(Shows("ZoomSlider") || Shows("Crosshair"));
+    }
+}

@@ -1,0 +1,101 @@
+using UnityEngine;
+using Xunit;
+
+public class ResultsTests : GameTest
+{
+    void Results(int won, string reason = "Default")
+    {
+        PlayerPrefs.SetInt("didUserWin", won);
+        PlayerPrefs.SetString("GameoverTag", won == 1 ? "YouWon" : "YouLost");
+        PlayerPrefs.SetString("GameLostReason", reason);
+        PlayerPrefs.SetInt("TargetsKilled", 2);
+        Scenes.Start(1);
+        Engine.Frame();
+    }
+
+    [Fact]
+    public void ResultsScreenShowsTheOutcomeAndItsButtonsLoadTheScenes()
+    {
+        Results(1);
+        Assert.True(Shows("WinPanel") && Shows("NextLevelButton"));
+        Assert.False(Shows("PlayAgainButton"));
+        Assert.EndsWith("Targets Hunted : 2 Target Completed", Text("Stats"));
+        Find("Results").SendMessage("StartGame");
+        Engine.Frame();
+        Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal("true", PlayerPrefs.GetString("Shop"));
+
+        Results(0, "TargetsEscaped");
+        Assert.True(Shows("PlayAgainButton"));
+        Assert.False(Shows("WinPanel") || Shows("NextLevelButton"));
+        Assert.EndsWith("Targets Hunted : 2\n\nLost Reason : You let targets to escape", Text("Stats"));
+        Log();
+        Find("Results").SendMessage("FaceBook");
+        Find("Results").SendMessage("OnMoreGames");
+        string log = Log();
+        Assert.Contains("OpenURL https://www.facebook.com/ExampleStudio", log);
+        Assert.Contains("Chartboost more apps shown", log);
+        Find("Results").SendMessage("BackToMainMenu");
+        Engine.Frame();
+        Assert.Equal(0, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void RatePromptShowsAtTheThresholdAndRatingStopsIt()
+    {
+        PlayerPrefs.SetString("CanRate_", "YES");
+        PlayerPrefs.SetInt("rateCounter", 2);
+        PlayerPrefs.SetInt("alertcounterafterno", 4);
+        PlayerPrefs.SetInt("GameOverCounter", 1);
+        Results(1);
+        Assert.False(Shows("RateUsPrompt"));
+        PlayerPrefs.SetInt("GameOverCounter", 2);
+        Results(1);
+        Assert.True(Shows("RateUsPrompt"));
+        Assert.Equal(0, PlayerPrefs.GetInt("GameOverCounter"));
+
+        Find("Results").SendMessage("Cancel");
+        Assert.False(Shows("RateUsPrompt"));
+        PlayerPrefs.SetInt("GameOverCounter", 3);
+        Results(1);
+        Assert.False(Shows("RateUsPrompt"));
+        PlayerPrefs.SetInt("GameOverCounter", 4);
+        Results(1);
+        Assert.True(Shows("RateUsPrompt"));
+
+        Log();
+        Find("Results").SendMessage("RateUs_ON_SBR");
+        Assert.False(Shows("RateUsPrompt"));
+        Assert.Equal("true", PlayerPrefs.GetString("GunTwoBuyed"));
+        Assert.Contains("OpenURL " + GameData.Instance.packageURL, Log());
+        PlayerPrefs.SetInt("GameOverCounter", 9);
+        Results(1);
+        Assert.False(Shows("RateUsPrompt"));
+    }
+
+    [Fact]
+    public void AdRotationShowsStaticAdsThenAVideoAndHandsOverToThePartner()
+    {
+        PlayerPrefs.SetString("RemoveAds", "true");
+        PlayerPrefs.SetInt("CBEnabled", 1);
+        PlayerPrefs.SetInt("UAEnabled", 1);
+        PlayerPrefs.SetInt("videoAdCounter", 1);
+        Results(1);
+        Assert.DoesNotContain("shown", Log());
+        Assert.Equal(0, PlayerPrefs.GetInt("currentGameAdsCounter"));
+        var ads = Find<AdManager>("Results");
+        ads.ShowAds();
+        Assert.Contains("Chartboost interstitial shown", Log());
+        ads.ShowAds();
+        Assert.Contains("AppLovin interstitial shown", Log());
+        Assert.Equal(2, PlayerPrefs.GetInt("currentGameAdsCounter"));
+        ads.ShowAds();
+        Assert.Contains("Unity Ads video shown", Log());
+        Assert.Equal(0, PlayerPrefs.GetInt("currentGameAdsCounter"));
+
+        PlayerPrefs.SetInt("CBEnabled", 0);
+        ads.ShowAds();
+        Assert.Contains("static ads disabled from plist file", Log());
+        Assert.Equal(1, PlayerPrefs.GetInt("currentGameAdsCounter"));
+    }
+}
