@@ -93,6 +93,7 @@ public class MenuTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("ALEnabled", -1));
         Assert.Equal(5, PlayerPrefs.GetInt("UAEnabled"));
         Assert.Equal(3, PlayerPrefs.GetInt("videoAdCounter"));
+        Assert.Equal(4, PlayerPrefs.GetInt("rateCounter"));
         Assert.Equal(6, PlayerPrefs.GetInt("alertcounterafterno"));
         Assert.Equal("YES", PlayerPrefs.GetString("CanRate_"));
         Assert.Equal("https://example.com/more", PlayerPrefs.GetString("custom_popup_url"));

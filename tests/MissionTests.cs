@@ -137,6 +137,8 @@ public class MissionTests : GameTest
         Assert.Equal(1, Mission.headShotCount);
         Assert.True(zombie == null);
         Assert.DoesNotContain(zombie, Mission.enemies);
+        head.GetComponent<Hit_Head>().damageManage.ApplyDamage(75, Vector3.zero, 0, 2, true);
+        Assert.Equal("1/3", Text("Targets"));
     }
 
     [Fact]
