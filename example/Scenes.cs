@@ -14,7 +14,7 @@ public static class Scenes
     public static string SettingsAddress = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("SETTINGS_SERVER_PORT") ?? "8089");
 
     /// <summary>The mission that scene 2 holds.</summary>
-    public static int MissionNum = 0, Targets = 3, EnemiesToSpawn = 20;
+    public static int MissionNum = 0, Targets = 3;
     public static float MissionSeconds = 90;
     public static ZombieGameData.GameOverCondition Condition = ZombieGameData.GameOverCondition.Default;
 
@@ -80,7 +80,6 @@ public static class Scenes
         data.missionNum = MissionNum;
         data.missionTime = MissionSeconds;
         data.targetHunt = Targets;
-        data.enemiesToSpawn = EnemiesToSpawn;
         data.gameOverCondition = Condition;
 
         var player = Obj("Player");

@@ -32,7 +32,6 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object obj) => ((obj as Component)?.gameObject ?? (GameObject)obj).transform.root.gameObject.keep = true;
 
         public static Object FindObjectOfType(Type type) => Engine.Live(type).FirstOrDefault();
-        public static T FindObjectOfType<T>() where T : Object => Engine.Live(typeof(T)).Cast<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.Live(typeof(T)).Cast<T>().ToArray();
     }
 
@@ -401,7 +400,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int Abs(int value) => Math.Abs(value);
-        public static float Abs(float value) => Math.Abs(value);
     }
 
     public struct Vector2
@@ -420,7 +418,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static float Distance(Vector3 a, Vector3 b) { var d = a - b; return (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z); }
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
     }

@@ -40,37 +40,34 @@ public class ResultsTests : GameTest
         Assert.Equal(0, Application.loadedLevel);
     }
 
+    bool PromptShowsAfter(int gameOverCounter)
+    {
+        PlayerPrefs.SetInt("GameOverCounter", gameOverCounter);
+        Results(1);
+        return Shows("RateUsPrompt");
+    }
+
     [Fact]
     public void RatePromptShowsAtTheThresholdAndRatingStopsIt()
     {
         PlayerPrefs.SetString("CanRate_", "YES");
         PlayerPrefs.SetInt("rateCounter", 2);
         PlayerPrefs.SetInt("alertcounterafterno", 4);
-        PlayerPrefs.SetInt("GameOverCounter", 1);
-        Results(1);
-        Assert.False(Shows("RateUsPrompt"));
-        PlayerPrefs.SetInt("GameOverCounter", 2);
-        Results(1);
-        Assert.True(Shows("RateUsPrompt"));
+        Assert.False(PromptShowsAfter(1));
+        Assert.True(PromptShowsAfter(2));
         Assert.Equal(0, PlayerPrefs.GetInt("GameOverCounter"));
 
         Find("Results").SendMessage("Cancel");
         Assert.False(Shows("RateUsPrompt"));
-        PlayerPrefs.SetInt("GameOverCounter", 3);
-        Results(1);
-        Assert.False(Shows("RateUsPrompt"));
-        PlayerPrefs.SetInt("GameOverCounter", 4);
-        Results(1);
-        Assert.True(Shows("RateUsPrompt"));
+        Assert.False(PromptShowsAfter(3));
+        Assert.True(PromptShowsAfter(4));
 
         Log();
         Find("Results").SendMessage("RateUs_ON_SBR");
         Assert.False(Shows("RateUsPrompt"));
         Assert.Equal("true", PlayerPrefs.GetString("GunTwoBuyed"));
         Assert.Contains("OpenURL " + GameData.Instance.packageURL, Log());
-        PlayerPrefs.SetInt("GameOverCounter", 9);
-        Results(1);
-        Assert.False(Shows("RateUsPrompt"));
+        Assert.False(PromptShowsAfter(9));
     }
 
     [Fact]
