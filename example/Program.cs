@@ -5,10 +5,8 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// Plays Unity's part: starts the settings server's stand-in, loads scene 0, runs 60 frames to a
-/// second of game time and reads commands from standard input, one a line, until its end.
-/// </summary>
+// Plays Unity's part: starts the settings server's stand-in, loads scene 0 and runs the commands
+// read from standard input (see the README).
 public static class Program
 {
     public static void Main()
@@ -19,7 +17,7 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length == 0 || words[0].StartsWith("#")) continue;
+            if (words.Length == 0) continue;
             Console.WriteLine("> " + line.Trim());
             try { Run(words); }
             catch (Exception e) { Console.WriteLine("! " + e.Message); }
@@ -37,7 +35,7 @@ public static class Program
             case "touch": Named(w[1]).SendMessage("OnTriggerEnter", Named(w[2]).GetComponent<Collider>()); Engine.Frame(); break;
             case "show": Show(); break;
             case "prefs": foreach (var p in PlayerPrefs.All) Console.WriteLine("  " + p.Key + " = " + p.Value); break;
-            default: Console.WriteLine("! commands: wait SECONDS, click OBJECT METHOD [ARG], key K, shoot OBJECT, touch OBJECT OTHER, show, prefs"); break;
+            default: Console.WriteLine("! unknown command, see the README"); break;
         }
     }
 
@@ -46,18 +44,14 @@ public static class Program
     static void Show()
     {
         Console.WriteLine("  scene " + Application.loadedLevel + " " + Scenes.Names[Application.loadedLevel] + ", time " + Time.time.ToString("F2", CultureInfo.InvariantCulture));
-        foreach (var go in Engine.Objects.Where(o => o.activeInHierarchy && o.transform.parent == null)) Show(go, 1);
-    }
-
-    static void Show(GameObject go, int depth)
-    {
-        string line = new string(' ', depth * 2) + go.name;
-        if (go.GetComponent<Text>() is Text text) line += ": " + text.text.Replace("\n", " / ");
-        if (go.GetComponent<Image>() is Image image && image.fillAmount != 1) line += " [fill " + image.fillAmount.ToString("F2", CultureInfo.InvariantCulture) + "]";
-        if (go.GetComponent<Slider>() is Slider slider) line += " [value " + slider.value.ToString(CultureInfo.InvariantCulture) + "]";
-        if (go.GetComponent<AudioSource>() is AudioSource audio && audio.mute) line += " [muted]";
-        Console.WriteLine(line);
-        for (int i = 0; i < go.transform.childCount; i++)
-            if (go.transform.GetChild(i).gameObject.activeSelf) Show(go.transform.GetChild(i).gameObject, depth + 1);
+        foreach (var go in Engine.Objects.Where(o => o.activeInHierarchy))
+        {
+            string line = "  " + go.name;
+            if (go.GetComponent<Text>() is Text text) line += ": " + text.text.Replace("\n", " / ");
+            if (go.GetComponent<Image>() is Image image && image.fillAmount != 1) line += " [fill " + image.fillAmount + "]";
+            if (go.GetComponent<Slider>() is Slider slider) line += " [value " + slider.value + "]";
+            if (go.GetComponent<AudioSource>() is AudioSource audio && audio.mute) line += " [muted]";
+            Console.WriteLine(line);
+        }
     }
 }

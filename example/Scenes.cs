@@ -1,24 +1,18 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// Builds the game's three scenes, in the build order that the scripts use, out of the project's
-/// own components, wired as the scenes would be. Art and sound are blank placeholders.
-/// </summary>
+// Builds the game's scenes (0 menu, 1 results, 2 mission) out of the project's own components,
+// wired as the scenes would be. Art and sound are blank placeholders.
 public static class Scenes
 {
     public static readonly string[] Names = { "Menu", "Results", "Mission" };
 
-    /// <summary>Where GameData's three settings servers point: the settings server's stand-in.</summary>
-    public static string SettingsAddress = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("SETTINGS_SERVER_PORT") ?? "8089");
-
-    /// <summary>The mission that scene 2 holds.</summary>
-    public static int MissionNum = 0, Targets = 3;
+    // Where GameData's settings servers point, and the mission that scene 2 holds.
+    public static string SettingsAddress;
+    public static int MissionNum, Targets = 3;
     public static float MissionSeconds = 90;
     public static ZombieGameData.GameOverCondition Condition = ZombieGameData.GameOverCondition.Default;
 
-    /// <summary>Hands the scenes to the engine and loads the first one, scene 0 unless another is named.</summary>
     public static void Start(int index = 0)
     {
         Engine.SceneNames = Names;
@@ -61,16 +55,17 @@ public static class Scenes
     static void Results()
     {
         var results = Add<FinalSceneButtonManager>("Results");
-        results.gameObject.AddComponent<AdManager>();
-        results.gameObject.AddComponent<AudioSource>();
+        var r = results.gameObject;
+        r.AddComponent<AdManager>();
+        r.AddComponent<AudioSource>();
         results.Button_Sound = Clip("button");
-        results._startButtonText = Label("StartButtonText", results.gameObject, "Next").gameObject;
-        results.PlayAgain = Obj("PlayAgainButton", results.gameObject);
-        results.NextLevel = Obj("NextLevelButton", results.gameObject);
-        results.Game_win = Obj("WinPanel", results.gameObject);
-        results.Loading = Obj("Loading", results.gameObject, false);
-        results.RateUS = Obj("RateUsPrompt", results.gameObject, false);
-        results.missionStatsUIPanel = Obj("StatsPanel", results.gameObject);
+        results._startButtonText = Label("StartButtonText", r, "Next").gameObject;
+        results.PlayAgain = Obj("PlayAgainButton", r);
+        results.NextLevel = Obj("NextLevelButton", r);
+        results.Game_win = Obj("WinPanel", r);
+        results.Loading = Obj("Loading", r, false);
+        results.RateUS = Obj("RateUsPrompt", r, false);
+        results.missionStatsUIPanel = Obj("StatsPanel", r);
         results.missionStatsText = Label("Stats", results.missionStatsUIPanel);
     }
 
@@ -136,7 +131,7 @@ public static class Scenes
 
         var wall = Add<Hit_Normal>("Wall");
         wall.HitSound = Clip("concrete");
-        wall.gameObject.AddComponent<BoxCollider>();
+        wall.gameObject.AddComponent<CapsuleCollider>();
         var attacker = Add<GameOver_attack>("Attacker");
         attacker.gameObject.AddComponent<CapsuleCollider>();
         attacker.Player = player;
@@ -144,18 +139,16 @@ public static class Scenes
         attacker.transform.position = new Vector3(0, 0, -40);
     }
 
-    /// <summary>A bullet from the player (Damage 25) hits the named object's collider.</summary>
+    // A bullet from the player hits the object's collider.
     public static void Shoot(GameObject target)
     {
-        var player = Find("Player");
         var bullet = Add<AS_Bullet>("Bullet");
-        bullet.pointShoot = player ? player.transform.position : Vector3.zero;
+        bullet.pointShoot = Find("Player").transform.position;
         var hit = new RaycastHit { point = target.transform.position, collider = target.GetComponent<Collider>() };
         target.GetComponent<AS_BulletHiter>().OnHit(hit, bullet);
         UnityEngine.Object.Destroy(bullet.gameObject);
     }
 
-    /// <summary>The first active object of that name.</summary>
     public static GameObject Find(string name)
     {
         foreach (var go in Engine.Objects)

@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Base of the parts of an object that a bullet can hit. RootObject is the hit object as a whole;
-/// when none is set it is the root of this part's hierarchy.
-/// </summary>
 public class AS_BulletHiter : MonoBehaviour {
 	
 	public GameObject RootObject;
@@ -20,6 +16,6 @@ public class AS_BulletHiter : MonoBehaviour {
 	}
 	
 	public virtual void OnHit(RaycastHit hit,AS_Bullet bullet){
-		Debug.Log(RootObject.name + " hit at " + hit.point);
+		Debug.Log(RootObject.name + " hit");
 	}
 }

@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// An enemy's health. When it reaches zero the enemy dies once: the mission counts the kill and the
-/// enemy leaves the field.
-/// </summary>
 public class DamageManager : MonoBehaviour {
 	
 	public int hp = 100;

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-/// <summary>
-/// A place where enemies appear. MissionManager turns spawners on and off and sets how many live
-/// enemies each may keep.
-/// </summary>
 public class EnemySpawner : MonoBehaviour
 {
 	public GameObject enemyPrefab;

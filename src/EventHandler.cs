@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using Soomla.Store;
 
-/// <summary>
-/// Listens to the store's events from the moment it is made and hands their outcome to
-/// StoreHandler's flags, which its Update acts on.
-/// </summary>
 public class EventHandler {
 
 	public EventHandler()

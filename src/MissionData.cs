@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// The mission being played, set up in the mission scene. Whether it was completed before is kept
-/// in PlayerPrefs, so it outlasts a reload of the scene.
-/// </summary>
 public class MissionData : MonoBehaviour
 {
 	public int missionNum;

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Counts the player's consecutive head shots; a body shot sets the count back to zero.
-/// </summary>
 public class PowerUpManager : MonoBehaviour
 {
 	public int consecutiveHeadShots;

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-/// <summary>
-/// A coroutine over a download, for yield return StartCoroutine: it ends when the download is done.
-/// </summary>
 public class WWWRequest : IEnumerator
 {
 	WWW www;

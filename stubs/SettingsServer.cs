@@ -1,7 +1,6 @@
-// Stand-in for the game's settings server, which can't be had here: serves the files of one
-// folder over http on 127.0.0.1, at the port that the setting SETTINGS_SERVER_PORT names (8089
-// when unset). "{server}" in a served file becomes the server's own address, so that the first
-// settings file can point at the second.
+// Stand-in for the game's settings server, which can't be had here: serves the files of a folder
+// over http on 127.0.0.1, at the port that SETTINGS_SERVER_PORT names (8089 when unset).
+// "{server}" in a file becomes the server's address, so the first file can point at the second.
 using System;
 using System.IO;
 using System.Net;
@@ -10,11 +9,9 @@ using System.Threading;
 
 public static class SettingsServer
 {
-    /// <summary>Starts serving in the background and returns the server's address.</summary>
     public static string Start(string folder)
     {
-        string port = Environment.GetEnvironmentVariable("SETTINGS_SERVER_PORT") ?? "8089";
-        string address = "http://127.0.0.1:" + port;
+        string address = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("SETTINGS_SERVER_PORT") ?? "8089");
         var listener = new HttpListener();
         listener.Prefixes.Add(address + "/");
         listener.Start();
@@ -24,11 +21,7 @@ public static class SettingsServer
             {
                 var context = listener.GetContext();
                 string file = Path.Combine(folder, Path.GetFileName(context.Request.Url.AbsolutePath));
-                if (File.Exists(file))
-                {
-                    byte[] body = Encoding.UTF8.GetBytes(File.ReadAllText(file).Replace("{server}", address));
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                }
+                if (File.Exists(file)) context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(File.ReadAllText(file).Replace("{server}", address)));
                 else context.Response.StatusCode = 404;
                 context.Response.Close();
             }

@@ -7,7 +7,7 @@ using Xunit;
 // The engine's state is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts a new run of the game through example/'s scenes, with its log caught.</summary>
+// Each test starts a new run of the game through example/'s scenes, with its log caught.
 public abstract class GameTest : IDisposable
 {
     readonly TextWriter console = Console.Out;
@@ -28,7 +28,7 @@ public abstract class GameTest : IDisposable
 
     public void Dispose() => Console.SetOut(console);
 
-    /// <summary>What the game has written since the last call.</summary>
+    // What the game has written since the last call.
     protected string Log()
     {
         string text = log.ToString();

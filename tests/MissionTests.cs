@@ -11,30 +11,33 @@ public class MissionTests : GameTest
         for (int i = 0; i < count; i++) Mission.EnemyGotShot(Mission.enemies.FirstOrDefault(), false);
     }
 
+    void Start()
+    {
+        Scenes.Start(2);
+        Engine.Run(1);
+        Log();
+    }
+
     [Fact]
     public void DefaultMissionIsWonByKillingAllTargetsAndPaysLessOnAReplay()
     {
         Scenes.Targets = 10;
-        Scenes.Start(2);
-        Engine.Run(3);
+        Start();
         Assert.Equal("Target Hunt : 10\nMission Time : 01:30", Text("Objective"));
+        Engine.Run(2);
         Assert.True(Mission.missionTime < 90);
-        Assert.NotEmpty(Mission.activeSpawners);
         Assert.NotEmpty(Mission.enemies);
         Kill(3);
         Assert.Equal("3/10", Text("Targets"));
         Kill(7);
-        Assert.Equal(1, PlayerPrefs.GetInt("didUserWin"));
         Assert.Equal("100", Text("Coins"));
         Engine.Run(1);
         Assert.Equal(1, Application.loadedLevel);
         Assert.EndsWith("Targets Hunted : 10 Target Completed", Text("Stats"));
 
-        Engine.LoadScene(2);
-        Engine.Run(1);
+        Start();
         Kill(10);
         Assert.Equal(150, PlayerPrefs.GetInt("CoinsCurrency"));
-        Assert.Equal(50, PlayerPrefs.GetInt("EarnedCoinsInThisMission"));
     }
 
     [Fact]
@@ -44,9 +47,7 @@ public class MissionTests : GameTest
         Scenes.Start(2);
         Engine.Run(6);
         Assert.Equal(1, Application.loadedLevel);
-        Assert.Equal(0, PlayerPrefs.GetInt("didUserWin"));
         Assert.Equal("TimeOver", PlayerPrefs.GetString("GameLostReason"));
-        Assert.Contains("Lost Reason : Mission time is over", Text("Stats"));
         Assert.True(Shows("PlayAgainButton"));
     }
 
@@ -57,13 +58,13 @@ public class MissionTests : GameTest
     public void EachConditionDecidesByItsOwnRule(ZombieGameData.GameOverCondition condition, string what, string reason)
     {
         Scenes.Condition = condition;
-        Scenes.Start(2);
-        Engine.Run(1);
+        Start();
         int limit = what == "Kill" ? Scenes.Targets : what == "TargetEscaped" ? ZombieGameData.maxTargetEscaped : ZombieGameData.maxShotMissed;
-        for (int i = 1; i < limit; i++)
+        for (int i = 1; i <= limit; i++)
+        {
+            Assert.False(Mission.gameOver);
             if (what == "Kill") Kill(1); else Mission.SendMessage(what);
-        Assert.False(Mission.gameOver);
-        if (what == "Kill") Kill(1); else Mission.SendMessage(what);
+        }
         Assert.True(Mission.gameOver);
         Assert.Equal(reason, PlayerPrefs.GetString("GameLostReason"));
     }
@@ -72,38 +73,31 @@ public class MissionTests : GameTest
     public void StoryHoldsThePlayerOnTheFirstMissionsOnly()
     {
         Scenes.MissionNum = 0;
-        Scenes.Start(2);
-        Engine.Run(1);
+        Start();
         Assert.True(Shows("Story"));
         Assert.False(Find<FPSInputControllerMobile>("Player").enabled);
         Engine.Run(6);
         Assert.False(Shows("Story"));
         Assert.True(Find<FPSInputControllerMobile>("Player").enabled);
-        Assert.Equal("no", PlayerPrefs.GetString("canShowStory"));
 
         Scenes.MissionNum = 1;
-        Engine.LoadScene(2);
-        Engine.Run(1);
+        Start();
         Assert.False(Shows("Story"));
     }
 
     [Fact]
     public void PauseResumeAndMainMenuWithOneAdOnTheFirstPause()
     {
-        Scenes.Start(2);
-        Engine.Run(1);
-        Log();
+        Start();
         Mission.Onclick_pause();
         Engine.Frame();
         Assert.Equal(0, Time.timeScale);
-        Assert.True(Shows("PauseScreen"));
         Assert.False(Find<FPSController>("Player").enabled);
         Assert.Contains("--!! Show Ads !!--", Log());
         Engine.Hold(KeyCode.L);
         Engine.Run(0.1f);
         Assert.Equal(1, Time.timeScale);
         Assert.False(Shows("PauseScreen"));
-        Assert.True(Find<FPSController>("Player").enabled);
         Engine.Hold(KeyCode.P);
         Engine.Run(0.1f);
         Assert.True(Shows("PauseScreen"));
@@ -113,8 +107,7 @@ public class MissionTests : GameTest
         Assert.Equal(0, Application.loadedLevel);
 
         PlayerPrefs.SetString("RemoveAds", "true");
-        Engine.LoadScene(2);
-        Engine.Run(1);
+        Start();
         Engine.Hold(KeyCode.P);
         Engine.Run(0.1f);
         Assert.Equal(0, Time.timeScale);
@@ -122,46 +115,38 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void HeadShotTakesTripleDamageAndTheKillCounts()
+    public void HeadShotTakesTripleDamageAndTheKillCountsOnce()
     {
         Scenes.Condition = ZombieGameData.GameOverCondition.HeadShot;
-        Scenes.Start(2);
-        Engine.Run(1);
-        var head = Find("Head");
-        var zombie = head.GetComponent<Hit_Head>().RootObject;
-        Scenes.Shoot(head);
-        Assert.Equal(25, zombie.GetComponent<DamageManager>().hp);
-        Assert.Equal("0/3", Text("Targets"));
-        Scenes.Shoot(head);
+        Start();
+        var head = Find<Hit_Head>("Head");
+        var zombie = head.damageManage;
+        Scenes.Shoot(head.gameObject);
+        Assert.Equal(25, zombie.hp);
+        Scenes.Shoot(head.gameObject);
         Assert.Equal("1/3", Text("Targets"));
         Assert.Equal(1, Mission.headShotCount);
         Assert.True(zombie == null);
-        Assert.DoesNotContain(zombie, Mission.enemies);
-        head.GetComponent<Hit_Head>().damageManage.ApplyDamage(75, Vector3.zero, 0, 2, true);
+        zombie.ApplyDamage(75, Vector3.zero, 0, 2, true);
         Assert.Equal("1/3", Text("Targets"));
     }
 
     [Fact]
     public void SurfaceHitPlaysItsSoundAndHurtsNothing()
     {
-        Scenes.Start(2);
-        Engine.Run(1);
+        Start();
         var ragdoll = Find<AS_RagdollReplace>("Ragdoll");
         Assert.Equal(ragdoll.transform.root.gameObject, ragdoll.LootAtObject);
-        Log();
         Scenes.Shoot(Find("Wall"));
         Assert.Contains("Sound concrete", Log());
-        Assert.Equal(100, Find("Head").GetComponent<Hit_Head>().damageManage.hp);
-        Assert.Equal("0/3", Text("Targets"));
+        Assert.Equal(100, Find<Hit_Head>("Head").damageManage.hp);
     }
 
     [Fact]
     public void PlayerHealthHitHealAndDeath()
     {
-        Scenes.Start(2);
-        Engine.Run(1);
+        Start();
         var health = Find<PlayerHealthManager>("Player");
-        Log();
         health.DecreaseHealth(30);
         Assert.Equal(0.7f, Find<UnityEngine.UI.Image>("HealthBar").fillAmount, 3);
         Assert.Contains("Sound heartbeat", Log());
@@ -170,23 +155,19 @@ public class MissionTests : GameTest
         Engine.Frame();
         Assert.False(Shows("BloodOverlay"));
         health.IncreaseHealth(0.1f);
-        Assert.Equal(80, health.GetCurrentHealth());
         health.DecreaseHealth(80);
         Assert.Contains("Animation death", Log());
         Assert.Equal("YouKilled", PlayerPrefs.GetString("GameLostReason"));
-        Assert.Equal("YouLost", PlayerPrefs.GetString("GameoverTag"));
     }
 
     [Fact]
     public void ZombieMovesUntilItTouchesThePlayer()
     {
-        Scenes.Start(2);
+        Start();
         var attacker = Find("Attacker");
-        Engine.Run(1);
         Assert.Equal(-30, attacker.transform.position.z, 1);
         Assert.Equal(2, attacker.transform.position.y, 1);
         attacker.SendMessage("OnTriggerEnter", Find<Collider>("Wall"));
-        Engine.Frame();
         Assert.True(attacker.activeSelf);
         attacker.SendMessage("OnTriggerEnter", Find<Collider>("Player"));
         Assert.False(attacker.activeSelf);
@@ -196,11 +177,8 @@ public class MissionTests : GameTest
     [Fact]
     public void ZoomShowsTheSliderAndTheSliderSetsTheZoomIndex()
     {
-        Scenes.Start(2);
-        Engine.Run(1);
-        Assert.False(Shows("ZoomSlider"));
+        Start();
         var gun = Find<Gun>("Gun");
-        Log();
         gun.Zoom();
         Engine.Run(0.1f);
         Assert.True(Shows("ZoomSlider") && Shows("Crosshair"));

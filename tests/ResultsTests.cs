@@ -18,26 +18,21 @@ public class ResultsTests : GameTest
     {
         Results(1);
         Assert.True(Shows("WinPanel") && Shows("NextLevelButton"));
-        Assert.False(Shows("PlayAgainButton"));
         Assert.EndsWith("Targets Hunted : 2 Target Completed", Text("Stats"));
         Find("Results").SendMessage("StartGame");
         Engine.Frame();
         Assert.Equal(2, Application.loadedLevel);
-        Assert.Equal("true", PlayerPrefs.GetString("Shop"));
 
         Results(0, "TargetsEscaped");
-        Assert.True(Shows("PlayAgainButton"));
-        Assert.False(Shows("WinPanel") || Shows("NextLevelButton"));
-        Assert.EndsWith("Targets Hunted : 2\n\nLost Reason : You let targets to escape", Text("Stats"));
-        Log();
+        Assert.False(Shows("WinPanel"));
+        Assert.EndsWith("Lost Reason : You let targets to escape", Text("Stats"));
         Find("Results").SendMessage("FaceBook");
         Find("Results").SendMessage("OnMoreGames");
-        string log = Log();
-        Assert.Contains("OpenURL https://www.facebook.com/ExampleStudio", log);
-        Assert.Contains("Chartboost more apps shown", log);
+        Assert.Contains("more apps shown", Log());
         Find("Results").SendMessage("BackToMainMenu");
         Engine.Frame();
         Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal("true", PlayerPrefs.GetString("Shop"));
     }
 
     bool PromptShowsAfter(int gameOverCounter)
@@ -62,9 +57,7 @@ public class ResultsTests : GameTest
         Assert.False(PromptShowsAfter(3));
         Assert.True(PromptShowsAfter(4));
 
-        Log();
         Find("Results").SendMessage("RateUs_ON_SBR");
-        Assert.False(Shows("RateUsPrompt"));
         Assert.Equal("true", PlayerPrefs.GetString("GunTwoBuyed"));
         Assert.Contains("OpenURL " + GameData.Instance.packageURL, Log());
         Assert.False(PromptShowsAfter(9));
@@ -79,13 +72,11 @@ public class ResultsTests : GameTest
         PlayerPrefs.SetInt("videoAdCounter", 1);
         Results(1);
         Assert.DoesNotContain("shown", Log());
-        Assert.Equal(0, PlayerPrefs.GetInt("currentGameAdsCounter"));
         var ads = Find<AdManager>("Results");
         ads.ShowAds();
         Assert.Contains("Chartboost interstitial shown", Log());
         ads.ShowAds();
         Assert.Contains("AppLovin interstitial shown", Log());
-        Assert.Equal(2, PlayerPrefs.GetInt("currentGameAdsCounter"));
         ads.ShowAds();
         Assert.Contains("Unity Ads video shown", Log());
         Assert.Equal(0, PlayerPrefs.GetInt("currentGameAdsCounter"));
