@@ -26,14 +26,13 @@ public class AdFailedToLoadEventArgs : EventArgs
     public string Message;
 }
 
-public class InterstitialAd
+// What a banner and an interstitial share: loading, showing and the events.
+public abstract class AdView
 {
     public EventHandler<EventArgs> AdLoaded, AdOpened, AdClosing, AdClosed, AdLeftApplication;
     public EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
     protected bool loaded;
-    protected string what = "interstitial";
-
-    public InterstitialAd(string adUnitId) { }
+    protected string what;
 
     public void LoadAd(AdRequest request)
     {
@@ -42,20 +41,30 @@ public class InterstitialAd
         Engine.Later(() => AdLoaded?.Invoke(this, EventArgs.Empty));
     }
 
-    public bool IsLoaded() => loaded;
-
-    public void Show()
+    protected void Opened()
     {
-        if (!loaded) return;
-        loaded = this is BannerView;
         Console.WriteLine("AdMob " + what + " shown");
         AdOpened?.Invoke(this, EventArgs.Empty);
     }
 }
 
-public class BannerView : InterstitialAd
+public class InterstitialAd : AdView
 {
-    public BannerView(string adUnitId, AdSize size, AdPosition position) : base(adUnitId) { what = "banner at " + position; }
+    public InterstitialAd(string adUnitId) { what = "interstitial"; }
+    public bool IsLoaded() => loaded;
+
+    public void Show()
+    {
+        if (!loaded) return;
+        loaded = false;
+        Opened();
+    }
+}
+
+public class BannerView : AdView
+{
+    public BannerView(string adUnitId, AdSize size, AdPosition position) { what = "banner at " + position; }
+    public void Show() => Opened();
     public void Hide() => Console.WriteLine("AdMob " + what + " hidden");
     public void Destroy() => Console.WriteLine("AdMob " + what + " destroyed");
 }
