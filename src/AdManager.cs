@@ -66,6 +66,16 @@ public class AdManager : MonoBehaviour
         AppTrackerAndroid.loadModuleToCache("video");
     }
 
+    // The AppTracker events are static, so a destroyed manager lets go of them.
+    void OnDestroy()
+    {
+        AppTrackerAndroid.onModuleLoadedEvent -= onModuleLoaded;
+        AppTrackerAndroid.onModuleClosedEvent -= onModuleClosed;
+        AppTrackerAndroid.onModuleFailedEvent -= onModuleFailed;
+        AppTrackerAndroid.onModuleCachedEvent -= onModuleCached;
+        AppTrackerAndroid.onMediaFinishedEvent -= onMediaFinished;
+    }
+
     /// <summary>
     /// Returns true only when Unity Ads had an ad ready and Show was called; callers use false to
     /// fall back to another network.
@@ -165,17 +175,19 @@ public class AdManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns false without requesting a new ad; the interstitial is only loaded once, in Awake.
+    /// A new load is requested after a show or a miss, so a later call can show again.
     /// </summary>
     public bool ShowAdMobInterstitial() {
         if (interstitial.IsLoaded())
         {
             interstitial.Show();
+            interstitial.LoadAd(new AdRequest.Builder().Build());
             return true;
         }
         else
         {
             Debug.Log("Admob Interstitial is not loaded yet.");
+            interstitial.LoadAd(new AdRequest.Builder().Build());
             return false;
         }
     }

@@ -60,8 +60,7 @@ AdRequest builder = new AdRequest.Builder().Build();
 
     public void ShowInterstitial ()
     {
-        // No new request is made after a miss or after a show, so the interstitial is shown at
-        // most once per load.
+        // A new load is requested after a show or a miss, so a later call can show again.
         if (interstitial.IsLoaded()) 
         {
             interstitial.Show();
@@ -70,6 +69,7 @@ AdRequest builder = new AdRequest.Builder().Build();
         {
             print("Interstitial is not loaded yet.");
         }
+        interstitial.LoadAd(new AdRequest.Builder().Build());
     }
     
     public void ShowBanner ()

@@ -107,7 +107,7 @@ public class MissionManager : MonoBehaviour
 	
 	void Awake()
 	{
-		startTime = Time.time;
+		startTime = Time.unscaledTime;
         // From mission 2 on the story intro is marked as seen, so it never shows later.
         if(MissionData.Instance.missionNum>1) {
             if(PlayerPrefs.GetString("canShowStory","yes")=="yes") {
@@ -129,8 +129,8 @@ public class MissionManager : MonoBehaviour
         }
 
 		// Starts true so the first Update runs ResumeGame and sets timeScale back to 1, unless the
-		// story is still holding the player input off.
-		isresume = true;
+		// story is showing: it holds timeScale at 0 until Update closes it.
+		isresume = !story.activeSelf;
 		
 		enemySpawners = FindObjectsOfType<EnemySpawner>();
 		// Every spawner starts inactive and limited to one object; SelectRandomSpawners turns a
@@ -271,9 +271,9 @@ public class MissionManager : MonoBehaviour
             player.GetComponent<FPSInputControllerMobile>().enabled = false; 
         }
 
-        // Time.time stops when timeScale is 0, but startTime was taken in Awake, so this still
-        // fires after 6.5 unscaled seconds.
-        if (Time.time >= startTime + 6.5f)
+        // Unscaled time runs on while the story holds timeScale at 0, so this fires 6.5 seconds
+        // after Awake.
+        if (Time.unscaledTime >= startTime + 6.5f)
         {
             if(story.activeInHierarchy.Equals(true))
             { 
@@ -286,9 +286,9 @@ public class MissionManager : MonoBehaviour
             }
         }
         
-        // getDataTime is never set, so this runs once about 2 seconds in and reloads mission
-        // values, which resets any countdown already spent.
-        if(Time.time >= getDataTime + 2 && getData == false) {
+        // getDataTime is never set, so this runs once about 2 seconds in, story or not, and reloads
+        // mission values, which resets any countdown already spent.
+        if(Time.unscaledTime >= getDataTime + 2 && getData == false) {
 			missionTime = MissionData.Instance.missionTime;
 			targetHunt = MissionData.Instance.targetHunt;
 			enemiesToSpawn = MissionData.Instance.enemiesToSpawn;
@@ -350,9 +350,9 @@ public class MissionManager : MonoBehaviour
 		if(gameOver)
 			return;
 		
-		// The limit is checked once per call and then every active spawner adds one, so the count
-		// can pass enemiesToSpawn by the number of active spawners.
-		if(enemySpawningCount > MissionData.Instance.enemiesToSpawn)
+		// The limit is checked once per call and then every active spawner adds one, so the last
+		// round can take the count past enemiesToSpawn.
+		if(enemySpawningCount >= MissionData.Instance.enemiesToSpawn)
 			return;
 		
 		foreach(EnemySpawner enemySpawner in activeSpawners)
@@ -426,8 +426,8 @@ public class MissionManager : MonoBehaviour
 	
 	public void EnemyGotShot(GameObject enemy, bool consecutiveHeadShot)
 	{
-		// Each kill counts as a head shot in HeadShot missions; consecutiveHeadShot is not read.
-		if((headShot != null) && MissionData.Instance.gameOverCondition == ZombieGameData.GameOverCondition.HeadShot)
+		// Only a kill by a head shot counts toward a HeadShot mission.
+		if(consecutiveHeadShot && MissionData.Instance.gameOverCondition == ZombieGameData.GameOverCondition.HeadShot)
 		{
 			headShotCount++;
 		}
@@ -471,6 +471,9 @@ public class MissionManager : MonoBehaviour
 	
 	public void Gameover()
 	{
+		// Kills, escapes or misses during the wait before the results load end nothing more.
+		if(gameOver)
+			return;
 		gameOver = true;
 		
 		// Running out of time with targets left is a loss whatever the mission condition.
@@ -578,7 +581,6 @@ public class MissionManager : MonoBehaviour
 					+ gameoverTag.ToString() 
 					+ ", GameLostReason : " 
 					+ gameLostReason.ToString());
-		// Also runs after repeat calls, so two Gameover triggers count twice.
 		PlayerPrefs.SetInt("GameOverCounter", PlayerPrefs.GetInt("GameOverCounter")+1);
 		
 	}

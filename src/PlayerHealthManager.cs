@@ -63,9 +63,8 @@ public class PlayerHealthManager : MonoBehaviour {
 		currentHealth -= damage;
 		Show_Blood_on_Screen=true;
 		healthBar.fillAmount = currentHealth / playerMaxHealth;
-		// Every hit at or below zero runs Gameover again, since health keeps dropping and nothing
-		// stops later calls.
-		if(currentHealth <= 0)
+		// Death is handled once: later hits find the mission already over.
+		if(currentHealth <= 0 && !MissionManager.Instance.gameOver)
 		{
 			My_AudioSource.PlayOneShot(Die_Voice);
 			if(deadAnim)

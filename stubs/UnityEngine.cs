@@ -190,6 +190,7 @@ public static class Engine
     {
         Time.deltaTime = FrameTime * Time.timeScale;
         Time.time += Time.deltaTime;
+        Time.unscaledTime += FrameTime;
         var actions = later.ToArray();
         later.Clear();
         foreach (var a in actions) a();
@@ -212,7 +213,7 @@ public static class Engine
         foreach (var go in objects.ToArray()) Destroy(go);
         later.Clear();
         PlayerPrefs.values.Clear();
-        Time.time = 0;
+        Time.time = Time.unscaledTime = 0;
         Time.timeScale = 1;
         pendingLevel = -1;
     }
@@ -240,6 +241,7 @@ public static class Engine
         {
             o.destroyed = true;
             o.components.ForEach(x => x.destroyed = true);
+            foreach (var b in o.components.OfType<MonoBehaviour>().Where(b => b.awoken)) Call(b, "OnDestroy");
             objects.Remove(o);
         }
         go.transform.parent = null;
@@ -298,7 +300,7 @@ public static class Engine
 
 public static class Time
 {
-    public static float time, deltaTime, timeScale = 1;
+    public static float time, unscaledTime, deltaTime, timeScale = 1;
 }
 
 public static class Application

@@ -97,7 +97,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void AdMobBannerMovesHidesAndShowsAndTheInterstitialShowsOnce()
+    public void AdMobBannerMovesHidesAndShowsAndTheInterstitialLoadsAgainAfterAShow()
     {
         Scenes.Start();
         Engine.Frame();
@@ -112,7 +112,7 @@ public class MenuTests : GameTest
         foreach (string line in new[] { "banner at Top loaded", "Default position is set.", "banner at Top hidden", "banner at Top shown", "HandleInterstitialOpened" })
             Assert.Contains(line, log);
         admob.SendMessage("ShowInterstitial");
-        Assert.Contains("Interstitial is not loaded yet.", Log());
+        Assert.Contains("AdMob interstitial shown", Log());
     }
 
     [Fact]

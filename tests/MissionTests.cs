@@ -31,6 +31,9 @@ public class MissionTests : GameTest
         Assert.Equal("3/10", Text("Targets"));
         Kill(7);
         Assert.Equal("100", Text("Coins"));
+        Kill(1);
+        Assert.Equal(100, PlayerPrefs.GetInt("CoinsCurrency"));
+        Assert.Equal(1, PlayerPrefs.GetInt("GameOverCounter"));
         Engine.Run(1);
         Assert.Equal(1, Application.loadedLevel);
         Assert.EndsWith("Targets Hunted : 10 Target Completed", Text("Stats"));
@@ -52,7 +55,7 @@ public class MissionTests : GameTest
     }
 
     [Theory]
-    [InlineData(ZombieGameData.GameOverCondition.HeadShot, "Kill", "Default")]
+    [InlineData(ZombieGameData.GameOverCondition.HeadShot, "Kill", "NotEnoughHeadShot")]
     [InlineData(ZombieGameData.GameOverCondition.DontLettargetToPass, "TargetEscaped", "TargetsEscaped")]
     [InlineData(ZombieGameData.GameOverCondition.DontMissShot, "ShotMissed", "YouMissedShot")]
     public void EachConditionDecidesByItsOwnRule(ZombieGameData.GameOverCondition condition, string what, string reason)
@@ -76,6 +79,8 @@ public class MissionTests : GameTest
         Start();
         Assert.True(Shows("Story"));
         Assert.False(Find<FPSInputControllerMobile>("Player").enabled);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(90, Mission.missionTime);
         Engine.Run(6);
         Assert.False(Shows("Story"));
         Assert.True(Find<FPSInputControllerMobile>("Player").enabled);

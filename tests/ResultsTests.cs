@@ -85,5 +85,8 @@ public class ResultsTests : GameTest
         ads.ShowAds();
         Assert.Contains("static ads disabled from plist file", Log());
         Assert.Equal(1, PlayerPrefs.GetInt("currentGameAdsCounter"));
+
+        Assert.True(ads.ShowAdMobInterstitial());
+        Assert.True(ads.ShowAdMobInterstitial());
     }
 }
