@@ -35,7 +35,7 @@ public static class Scenes
         gameData.serverUrl3 = SettingsAddress + "/3rdSBR.plist";
         Add<DoRatting>("Ratting");
         Add<AdMobManager>("AdMob");
-        Add<AudioSource>("Music").gameObject.AddComponent<SoundOFf>();
+        Add<AudioSource>("Music").gameObject.AddComponent<SoundOff>();
         Add<ScreenChanger>("ScreenChanger");
         var hider = Add<ObjectHider>("Splash");
         hider.objectToHide = Obj("Tip");

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class SoundOFf : MonoBehaviour {
+public class SoundOff : MonoBehaviour {
 
     public AudioSource Clip;
 
