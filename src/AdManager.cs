@@ -41,8 +41,7 @@ public class AdManager : MonoBehaviour
         // The AdMob interstitial must be created before RegisterAdMobEvents, which attaches
         // handlers to it without a null check.
         interstitial = new InterstitialAd(GameData.Instance.adMobId);
-        AdRequest request = new AdRequest.Builder().Build();
-        interstitial.LoadAd(request);
+        interstitial.LoadAd(new AdRequest.Builder().Build());
         RegisterAdMobEvents();
     }
 

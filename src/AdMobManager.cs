@@ -40,8 +40,7 @@ public class AdMobManager : MonoBehaviour {
         bannerView = new BannerView(adUnitId, AdSize.Banner, bannerPosition);
         Debug.Log("Bannerview : " + bannerView);
         // Load a banner ad.
-AdRequest builder = new AdRequest.Builder().Build();
-        bannerView.LoadAd(builder);
+        bannerView.LoadAd(new AdRequest.Builder().Build());
         
     }
     
@@ -53,8 +52,7 @@ AdRequest builder = new AdRequest.Builder().Build();
         interstitial = new InterstitialAd(adUnitId);
         Debug.Log("Interstitial: " + interstitial);
         // Load an interstitial ad.
-AdRequest builder = new AdRequest.Builder().Build();
-        interstitial.LoadAd(builder);
+        interstitial.LoadAd(new AdRequest.Builder().Build());
         
     }
 
