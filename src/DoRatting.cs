@@ -124,31 +124,22 @@ public class DoRatting : MonoBehaviour
             }
         }
 
-        string videoAdCounter = dictionary["videoAdCounter"];
-        int adVideoCounterValue = int.Parse(videoAdCounter);
-        PlayerPrefs.SetInt(SharedPreferences.videoAdCounter, adVideoCounterValue);
+        PlayerPrefs.SetInt(SharedPreferences.videoAdCounter, int.Parse(dictionary["videoAdCounter"]));
         //pattern two
-        int rateCounter_ = int.Parse(dictionary["rateCounter"]);
-        PlayerPrefs.SetInt(SharedPreferences.rateCounter, rateCounter_);
+        PlayerPrefs.SetInt(SharedPreferences.rateCounter, int.Parse(dictionary["rateCounter"]));
 
         //pattern three
-        int alertCounterNo_ = int.Parse(dictionary["alertcounterafterno"]);
-        PlayerPrefs.SetInt(SharedPreferences.alertcounterafterno, alertCounterNo_);
+        PlayerPrefs.SetInt(SharedPreferences.alertcounterafterno, int.Parse(dictionary["alertcounterafterno"]));
 
-        string canRate_ = dictionary["CanRate_"];
-        PlayerPrefs.SetString(SharedPreferences.canRate, canRate_);
+        PlayerPrefs.SetString(SharedPreferences.canRate, dictionary["CanRate_"]);
 
-        string customPopup = dictionary["CanshowCustomPopup"];
-        PlayerPrefs.SetString(SharedPreferences.CanshowCustomPopup, customPopup);
+        PlayerPrefs.SetString(SharedPreferences.CanshowCustomPopup, dictionary["CanshowCustomPopup"]);
 
-        string custom_popup_name = dictionary["custom_popup_name"];
-        PlayerPrefs.SetString(SharedPreferences.custom_popup_name, custom_popup_name);
+        PlayerPrefs.SetString(SharedPreferences.custom_popup_name, dictionary["custom_popup_name"]);
 
-        string custom_popup_text = dictionary["custom_popup_text"];
-        PlayerPrefs.SetString(SharedPreferences.custom_popup_text, custom_popup_text);
+        PlayerPrefs.SetString(SharedPreferences.custom_popup_text, dictionary["custom_popup_text"]);
 
-        string custom_popup_url = dictionary["custom_popup_url"];
-        PlayerPrefs.SetString(SharedPreferences.custom_popup_url, custom_popup_url);
+        PlayerPrefs.SetString(SharedPreferences.custom_popup_url, dictionary["custom_popup_url"]);
 
         Debug.LogError("--++-->> CanshowCustomPopup:\t" + PlayerPrefs.GetString(SharedPreferences.CanshowCustomPopup));
 
@@ -218,8 +209,6 @@ public class DoRatting : MonoBehaviour
         List<string> keyList = new List<string>();
         List<string> valueList = new List<string>();
         Dictionary<string, string> newDictionary = new Dictionary<string, string>();
-        string _key = string.Empty;
-        string _value = string.Empty;
 
         string[] separatedFileByString = xmlFile.Split(new string[] { "<key>", "<string>", "<integer>" }, System.StringSplitOptions.None);
 
@@ -227,9 +216,7 @@ public class DoRatting : MonoBehaviour
         {
             if (str.Contains("</key>"))
             {
-                _key = str.Replace("</key>", string.Empty);
-                _key = _key.Trim();
-                keyList.Add(_key);
+                keyList.Add(str.Replace("</key>", string.Empty).Trim());
             }
             if (str.Contains("</string>"))
             {
@@ -238,19 +225,14 @@ public class DoRatting : MonoBehaviour
                 if (str.Contains("</dict>"))
                 {
                     int index = str.IndexOf("</");
-                    string strTemp = str;
                     if (index > 0)
                     {
-                        strTemp = strTemp.Substring(0, index);
-                        strTemp = strTemp.Trim();
-                        valueList.Add(strTemp);
+                        valueList.Add(str.Substring(0, index).Trim());
                     }
                 }
                 else
                 {
-                    _value = str.Replace("</string>", string.Empty);
-                    _value = _value.Trim();
-                    valueList.Add(_value);
+                    valueList.Add(str.Replace("</string>", string.Empty).Trim());
                 }
             }
             else if (str.Contains("</integer>"))
@@ -258,19 +240,14 @@ public class DoRatting : MonoBehaviour
                 if (str.Contains("</dict>"))
                 {
                     int index = str.IndexOf("</");
-                    string strTemp = str;
                     if (index > 0)
                     {
-                        strTemp = strTemp.Substring(0, index);
-                        strTemp = strTemp.Trim();
-                        valueList.Add(strTemp);
+                        valueList.Add(str.Substring(0, index).Trim());
                     }
                 }
                 else
                 {
-                    _value = str.Replace("</integer>", string.Empty);
-                    _value = _value.Trim();
-                    valueList.Add(_value);
+                    valueList.Add(str.Replace("</integer>", string.Empty).Trim());
                 }
             }
         }
