@@ -275,7 +275,7 @@ public class MissionManager : MonoBehaviour
         // after Awake.
         if (Time.unscaledTime >= startTime + 6.5f)
         {
-            if(story.activeInHierarchy.Equals(true))
+            if(story.activeInHierarchy)
             { 
                 Debug.LogError("--STORYYYYY--");
                 Time.timeScale = 1;
@@ -605,7 +605,6 @@ public class MissionManager : MonoBehaviour
 		var candidates = new List<int>();
 		for (int i = 0; i < enemySpawners.Length;i++)
 		    candidates.Add(i);
-		int rnd = Random.Range(0, enemySpawners.Length);
 		while (candidates.Count > 0) {
 		    int index = Random.Range(0, candidates.Count);
 		    yield return candidates[index];
