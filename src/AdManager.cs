@@ -302,7 +302,7 @@ public class AdManager : MonoBehaviour
         {
             // Every branch below tries one network and, if it is not ready, falls back to exactly
             // one other; if both miss, nothing is shown for this call.
-            int rand123 = -1;
+            int randomAd = -1;
             //Show static ads
             if (((PlayerPrefs.GetInt(SharedPreferences.CBEnabled) > 0) && (PlayerPrefs.GetInt(SharedPreferences.ALEnabled) == 0) && (PlayerPrefs.GetInt(SharedPreferences.LBEnabled) == 0)))
             {
@@ -341,14 +341,14 @@ public class AdManager : MonoBehaviour
             {
                 // Range with ints excludes the upper bound, so this yields 0 or 1, an even split
                 // between the two networks.
-                rand123 = UnityEngine.Random.Range(0, 2);
-                if (rand123 == 0)
+                randomAd = UnityEngine.Random.Range(0, 2);
+                if (randomAd == 0)
                 {
                      if(showChartboostAds()){}
                   else
                      showApplovinAds(); 
                 }
-                else if (rand123 == 1)
+                else if (randomAd == 1)
                 {
                    if( showApplovinAds())
                    { }
@@ -359,14 +359,14 @@ public class AdManager : MonoBehaviour
 
             else if (((PlayerPrefs.GetInt(SharedPreferences.CBEnabled) > 0) && (PlayerPrefs.GetInt(SharedPreferences.LBEnabled) > 0) && (PlayerPrefs.GetInt(SharedPreferences.ALEnabled) == 0))) //first one is main ad
             {
-                rand123 = UnityEngine.Random.Range(0, 2);
-                if (rand123 == 0)
+                randomAd = UnityEngine.Random.Range(0, 2);
+                if (randomAd == 0)
                 {
                     if(showChartboostAds()){}
                   else
                      showLeadboltApptrackerInterstitialAds(); 
                 }
-                else if (rand123 == 1)
+                else if (randomAd == 1)
                 {
                     if (showLeadboltApptrackerInterstitialAds())
                    {}
@@ -376,14 +376,14 @@ public class AdManager : MonoBehaviour
             }
             else if (((PlayerPrefs.GetInt(SharedPreferences.ALEnabled) > 0) && (PlayerPrefs.GetInt(SharedPreferences.CBEnabled) > 0) && (PlayerPrefs.GetInt(SharedPreferences.LBEnabled) == 0))) //first one is main ad
             {
-                rand123 = UnityEngine.Random.Range(0, 2);
-                if (rand123 == 0)
+                randomAd = UnityEngine.Random.Range(0, 2);
+                if (randomAd == 0)
                 {
                      if(showApplovinAds()){}
                   else
                      showChartboostAds(); 
                 }
-                else if (rand123 == 1)
+                else if (randomAd == 1)
                 {
                    if (showChartboostAds())
                    {}
@@ -393,14 +393,14 @@ public class AdManager : MonoBehaviour
             }
             else if (((PlayerPrefs.GetInt(SharedPreferences.ALEnabled) > 0) && (PlayerPrefs.GetInt(SharedPreferences.LBEnabled) > 0) && (PlayerPrefs.GetInt(SharedPreferences.CBEnabled) == 0))) //first one is main ad
             {
-                rand123 = UnityEngine.Random.Range(0, 2);
-                if (rand123 == 0)
+                randomAd = UnityEngine.Random.Range(0, 2);
+                if (randomAd == 0)
                 {
                     if(showApplovinAds()){}
                   else
                      showLeadboltApptrackerInterstitialAds(); 
                 }
-                else if (rand123 == 1)
+                else if (randomAd == 1)
                 {
                     if (showLeadboltApptrackerInterstitialAds())
                     {}
@@ -411,15 +411,15 @@ public class AdManager : MonoBehaviour
             }
             else if (((PlayerPrefs.GetInt(SharedPreferences.LBEnabled) > 0) && (PlayerPrefs.GetInt(SharedPreferences.CBEnabled) > 0) && (PlayerPrefs.GetInt(SharedPreferences.ALEnabled) == 0))) //first one is main ad
             {
-                rand123 = UnityEngine.Random.Range(0, 2);
-                if (rand123 == 0)
+                randomAd = UnityEngine.Random.Range(0, 2);
+                if (randomAd == 0)
                 {
                     if (showLeadboltApptrackerInterstitialAds())
                      {}
                   else
                      showChartboostAds(); 
                 }
-                else if (rand123 == 1)
+                else if (randomAd == 1)
                 {
                      if(showChartboostAds())
                      {}
@@ -430,15 +430,15 @@ public class AdManager : MonoBehaviour
             }
             else if (((PlayerPrefs.GetInt(SharedPreferences.LBEnabled) > 0) && (PlayerPrefs.GetInt(SharedPreferences.ALEnabled) > 0) && (PlayerPrefs.GetInt(SharedPreferences.CBEnabled) == 0))) //first one is main ad
             {
-                rand123 = UnityEngine.Random.Range(0, 2);
-                if (rand123 == 0)
+                randomAd = UnityEngine.Random.Range(0, 2);
+                if (randomAd == 0)
                 {
                     if (showLeadboltApptrackerInterstitialAds())
                     {}
                   else
                      showApplovinAds(); 
                 }
-                else if (rand123 == 1)
+                else if (randomAd == 1)
                 {
                    if (showApplovinAds())
                     {}
@@ -457,8 +457,8 @@ public class AdManager : MonoBehaviour
                 if (IsShowThreeAds)
                 {
                     //show random ad
-                    rand123 = UnityEngine.Random.Range(0, 3);
-                    if (rand123 == 0)
+                    randomAd = UnityEngine.Random.Range(0, 3);
+                    if (randomAd == 0)
                     {
 
                         if(showChartboostAds()){}
@@ -466,14 +466,14 @@ public class AdManager : MonoBehaviour
                         showApplovinAds(); 
 
                     }
-                    else if (rand123 == 1)
+                    else if (randomAd == 1)
                     {
                        if( showApplovinAds()){}
                         else
                         showLeadboltApptrackerInterstitialAds(); 
 
                     }
-                    else if (rand123 == 2)
+                    else if (randomAd == 2)
                     {
                         if(showLeadboltApptrackerInterstitialAds())
                         { }
@@ -491,8 +491,8 @@ public class AdManager : MonoBehaviour
                     // evenly; an empty or unknown value shows nothing.
                     if (lastShownStaticAd == "CB")
                     {
-                        rand123 = UnityEngine.Random.Range(0, 2);
-                        if (rand123 == 0)
+                        randomAd = UnityEngine.Random.Range(0, 2);
+                        if (randomAd == 0)
                         {
                             if( showApplovinAds()){}
                         else
@@ -510,8 +510,8 @@ public class AdManager : MonoBehaviour
                     }
                     else if (lastShownStaticAd == "AL")
                     {
-                        rand123 = UnityEngine.Random.Range(0, 2);
-                        if (rand123 == 0)
+                        randomAd = UnityEngine.Random.Range(0, 2);
+                        if (randomAd == 0)
                         {
                            if( showChartboostAds()){}
                         else
@@ -529,8 +529,8 @@ public class AdManager : MonoBehaviour
                     }
                     else if (lastShownStaticAd == "LB")
                     {
-                        rand123 = UnityEngine.Random.Range(0, 2);
-                        if (rand123 == 0)
+                        randomAd = UnityEngine.Random.Range(0, 2);
+                        if (randomAd == 0)
                         {
                             if(showChartboostAds()){}
                         else
