@@ -80,7 +80,7 @@ public class MissionTests : GameTest
         Assert.True(Shows("Story"));
         Assert.False(Find<FPSInputControllerMobile>("Player").enabled);
         Assert.Equal(0, Time.timeScale);
-        Assert.Equal(90, Mission.missionTime);
+        Assert.Equal(Scenes.MissionSeconds, Mission.missionTime);
         Engine.Run(6);
         Assert.False(Shows("Story"));
         Assert.True(Find<FPSInputControllerMobile>("Player").enabled);
